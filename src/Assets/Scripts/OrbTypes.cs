@@ -1,0 +1,5 @@
+public enum OrbTypes {
+	None,
+	MachineGun,
+	Missile
+}

@@ -1,0 +1,5 @@
+public enum ProjectileTypes {
+	None,
+	Bullet,
+	Missile
+}

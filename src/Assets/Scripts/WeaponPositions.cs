@@ -1,0 +1,5 @@
+public enum WeaponPositions {
+	None,
+	Primary,
+	Secondary
+}
