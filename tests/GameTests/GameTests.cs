@@ -171,12 +171,14 @@ public class GameTests {
 		MetorController Metor = PlaceMetor(0, 3, 0);
 		float Health = Metor.Health;
 		Unity.Command("button 0 1");
-		while(Metor.Health == Health){
+		for(int i = 0; i < 60 && Metor.Health == Health; i++){
 			Run(1);
 		}
+		//A bullet that stays on the metor hits once
+		Run(2);
 		Assert.Equal(Health - 1, Metor.Health);
 		Assert.Null(Camera.main.GetComponent<EnemyManager>().FindClosestEnemyToPoint(Metor.transform.position, 1));
-		while(Metor.Health > 0){
+		for(int i = 0; i < 120 && Metor.Health > 0; i++){
 			Run(1);
 		}
 		Unity.Command("button 0 0");
