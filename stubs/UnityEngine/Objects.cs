@@ -102,7 +102,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { CheckAlive(); return Owner; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
@@ -190,7 +189,7 @@ namespace UnityEngine {
 	public class ParticleSystem : Component {
 		public Color startColor = Color.white;
 		public bool loop = true;
-		public float duration = 1;
+		const float Duration = 1;
 		float PlayTime = -1;
 		Particle[] Particles = new Particle[0];
 
@@ -214,7 +213,7 @@ namespace UnityEngine {
 		//A looping system keeps a few particles whose lifetimes run down and restart; a one-shot plays for its duration
 		void Update(){
 			if(loop && Particles.Length == 0){
-				Particles = Enumerable.Range(1, 5).Select(i => new Particle { color = startColor, startLifetime = duration, lifetime = duration * i / 5 }).ToArray();
+				Particles = Enumerable.Range(1, 5).Select(i => new Particle { color = startColor, startLifetime = Duration, lifetime = Duration * i / 5 }).ToArray();
 			}
 			for(int i = 0; i < Particles.Length; i++){
 				Particles[i].lifetime -= Time.deltaTime;
@@ -225,7 +224,7 @@ namespace UnityEngine {
 			}
 			if(PlayTime >= 0){
 				PlayTime += Time.deltaTime;
-				if(PlayTime >= duration){
+				if(PlayTime >= Duration){
 					PlayTime = -1;
 				}
 			}

@@ -221,6 +221,11 @@ public class GameTests {
 		Run(3);
 		Assert.Equal(0, Metor.Health);
 		Assert.True(Orb == null);
+
+		//Firing the lost orb fails inside that frame only, as in Unity
+		Unity.Command("button 1 1");
+		Assert.StartsWith("Health: 11\n", Run(2));
+		Assert.Empty(Clones("Missile"));
 	}
 
 	[Fact]
