@@ -15,7 +15,7 @@ public class GameTests {
 		return Unity.Command("run " + _Frames);
 	}
 
-	//Clicks Start on the menu and runs the game's first frame
+	//Clicks Start on the menu: one frame loads TestArea, the next starts it
 	void StartGame(){
 		Unity.Command("click 300 300");
 		Run(2);
