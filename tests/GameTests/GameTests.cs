@@ -91,6 +91,33 @@ public class GameTests {
 		Assert.Equal(Manager.Player.transform.position.x, Camera.main.transform.position.x, 0.1f);
 	}
 
+	//Plays a second at _Fps once the ship coasts and a bullet flies: returns where the ship, the bullet and drifting scrap end
+	Vector3[] PlayASecondAt(int _Fps){
+		Unity = new Player(3);
+		StartGame();
+		ClearSky();
+		Manager.DropScrap(new Vector3(-20, 0, 0), 1);
+		Ship.dx = 0.05f;
+		Unity.Command("button 0 1");
+		Run(1);
+		Unity.Command("button 0 0");
+		Time.deltaTime = 1f / _Fps;
+		try {
+			Run(_Fps);
+		} finally {
+			Time.deltaTime = 1f / 60;
+		}
+		return new Vector3[] { Manager.Player.transform.position, Clones("Bullet").Single().transform.position, Clones("Scrap").Single().transform.position };
+	}
+
+	[Fact]
+	public void ShipBulletsAndScrapCoverTheSameGroundAtAnyFrameRate(){
+		Vector3[] At60 = PlayASecondAt(60), At30 = PlayASecondAt(30);
+		for(int i = 0; i < 3; i++){
+			Assert.True((At60[i] - At30[i]).magnitude < 0.01f, i + ": " + At60[i].x + " " + At30[i].x);
+		}
+	}
+
 	[Fact]
 	public void AimerFollowsMouseOrRightStickAndInputSwitchesBothWays(){
 		StartGame();
@@ -177,10 +204,12 @@ public class GameTests {
 		//A bullet that stays on the metor hits once
 		Run(2);
 		Assert.Equal(Health - 1, Metor.Health);
-		Assert.Null(Camera.main.GetComponent<EnemyManager>().FindClosestEnemyToPoint(Metor.transform.position, 1));
+		EnemyManager Enemies = Camera.main.GetComponent<EnemyManager>();
+		Assert.NotNull(Enemies.FindClosestEnemyToPoint(Metor.transform.position, 1));
 		for(int i = 0; i < 120 && Metor.Health > 0; i++){
 			Run(1);
 		}
+		Assert.Null(Enemies.FindClosestEnemyToPoint(Metor.transform.position, 1));
 		Unity.Command("button 0 0");
 		Run(1);
 		Assert.False(Metor.renderer.enabled);

@@ -75,8 +75,8 @@ public class MachineGunOrbController : OrbController {
 			if(BulletController.HasBeenInitilised){
 				//If object is alive and has not been destoryed update bullets position
 				if(BulletController.TimeAlive < 3 && !BulletController.HasBeenDestoried){
-					Bullet.transform.position = new Vector3(Bullet.transform.position.x + BulletController.dx , 
-						Bullet.transform.position.y + BulletController.dy, Bullet.transform.position.z);
+					Bullet.transform.position = new Vector3(Bullet.transform.position.x + BulletController.dx * Time.deltaTime * 60, 
+						Bullet.transform.position.y + BulletController.dy * Time.deltaTime * 60, Bullet.transform.position.z);
 					Bullet.transform.position += Bullet.transform.up * Time.deltaTime * 10;
 				}else{
 					//Else delete it from list

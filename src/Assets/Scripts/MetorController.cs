@@ -58,9 +58,6 @@ public class MetorController : MonoBehaviour {
 			//Start explotion
 			particleSystem.Play();
 
-			//Remove itself from enemy list
-			Camera.main.GetComponent<EnemyManager>().RemoveEnemyFromArray(gameObject);
-
 			//When colliding remove health from metor based on damage variables
 			switch(_Collider.tag)
 			{
@@ -81,6 +78,11 @@ public class MetorController : MonoBehaviour {
 				oc.DamageOrb(Mathf.CeilToInt(Health));	
 				Health = 0;
 				break;
+			}
+
+			//Remove itself from enemy list once destroyed
+			if(Health <= 0){
+				Camera.main.GetComponent<EnemyManager>().RemoveEnemyFromArray(gameObject);
 			}
 		}
 	}

@@ -132,13 +132,13 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		//Apply space friction
-		dx *= SpaceFriction;
-		dy *= SpaceFriction;
+		dx *= Mathf.Pow(SpaceFriction, Time.deltaTime * 60);
+		dy *= Mathf.Pow(SpaceFriction, Time.deltaTime * 60);
 
 		Camera.main.transform.position = Vector3.Lerp (Camera.main.transform.position, new Vector3(transform.position.x, transform.position.y, Camera.main.transform.position.z), 
 		                                               CameraFollowSpeed/(Mathf.Sqrt(Mathf.Pow(dx, 2)) + Mathf.Sqrt(Mathf.Pow(dy, 2) )) * Time.deltaTime);
 		
-		//Finally set players new position
-		transform.position += new Vector3 (dx, dy, 0);
+		//Finally set players new position, dx and dy being per frame at 60 frames a second
+		transform.position += new Vector3 (dx, dy, 0) * Time.deltaTime * 60;
 	}
 }

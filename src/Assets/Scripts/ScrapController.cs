@@ -30,7 +30,7 @@ public class ScrapController : MonoBehaviour {
 		//Apply friction based on starting position
 		if(!(vec.x <= 0.001f && vec.x >= -0.001f)){
 			if(!(vec.y <= 0.001f && vec.y >= -0.001f)){
-				vec = new Vector3(vec.x*0.99f, vec.y*0.99f, 0f);
+				vec *= Mathf.Pow(0.99f, Time.deltaTime * 60);
 				transform.position += vec * Time.deltaTime;
 			}	
 		}
