@@ -87,7 +87,6 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component { return Components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(string _Type){ return Components.FirstOrDefault(c => c.GetType().Name == _Type); }
 
 		//Itself first, then its children in order
 		public T[] GetComponentsInChildren<T>() where T : Component {

@@ -12,7 +12,7 @@ public class EnemyManager : MonoBehaviour {
 		{
 			Vector3 SpawnPosition = new Vector3(Random.value*20-10, Random.value*20-10, -0.1f);
 			Quaternion SpawnAngle = Quaternion.Euler(new Vector3(0, 0, Random.value*360));
-			EnemyList.Add((GameObject)Instantiate (Resources.Load("Prefabs/Metor", typeof(GameObject)), SpawnPosition, SpawnAngle) as GameObject);
+			EnemyList.Add(Instantiate (Resources.Load("Prefabs/Metor", typeof(GameObject)), SpawnPosition, SpawnAngle));
 		}
 
 

@@ -50,9 +50,9 @@ public class MachineGunOrbController : OrbController {
 			//Instantiate bullet
 			GameObject BulletHolder = (GameObject)Instantiate(Resources.Load("Prefabs/Bullet", typeof(GameObject)), new Vector3(transform.position.x, transform.position.y, -0.1f), transform.rotation);
 			//Call the bullet iniltlising method
-			((BulletHolder.GetComponent("ProjectileController")) as ProjectileController).InitliseProjectile(ProjectileTypes.Bullet, 1);
+			BulletHolder.GetComponent<ProjectileController>().InitliseProjectile(ProjectileTypes.Bullet, 1);
 			//Give the bullet velocity of player to ensure smooth movement
-			((BulletHolder.GetComponent("ProjectileController")) as ProjectileController).SetCurrentVelocity(ParentController.dx, ParentController.dy);
+			BulletHolder.GetComponent<ProjectileController>().SetCurrentVelocity(ParentController.dx, ParentController.dy);
 			//Add bullet to array
 			BulletList.Add(BulletHolder);
 		}
@@ -70,7 +70,7 @@ public class MachineGunOrbController : OrbController {
 		//Loop through all bullets
 		foreach (GameObject Bullet in BulletList) 
 		{
-			BulletController = (ProjectileController)Bullet.GetComponent("ProjectileController");
+			BulletController = Bullet.GetComponent<ProjectileController>();
 			//Only update initilised bullets
 			if(BulletController.HasBeenInitilised){
 				//If object is alive and has not been destoryed update bullets position
@@ -90,7 +90,7 @@ public class MachineGunOrbController : OrbController {
 			foreach (GameObject Bullet in TempBulletList) 
 			{
 				BulletList.Remove(Bullet);
-				((ProjectileController)Bullet.GetComponent("ProjectileController")).DestoryProjectile();
+				Bullet.GetComponent<ProjectileController>().DestoryProjectile();
 			}
 		}
 	}

@@ -61,8 +61,8 @@ public class MissileOrbController : OrbController {
 			LastShotTimer = 0;
 			GameObject MissleHolder = (GameObject)Instantiate(Resources.Load("Prefabs/Missile", typeof(GameObject)), 
 			                                                  new Vector3(transform.position.x, transform.position.y, -0.1f), transform.rotation);
-			((MissleHolder).GetComponent<ProjectileController>()).InitliseProjectile(ProjectileTypes.Missile, 10);
-			((MissleHolder).GetComponent<ProjectileController>()).SetCurrentVelocity(ParentController.dx, ParentController.dy);
+			MissleHolder.GetComponent<ProjectileController>().InitliseProjectile(ProjectileTypes.Missile, 10);
+			MissleHolder.GetComponent<ProjectileController>().SetCurrentVelocity(ParentController.dx, ParentController.dy);
 			BulletList.Add(MissleHolder);
 		}
 
@@ -80,7 +80,7 @@ public class MissileOrbController : OrbController {
 		//Loop through all bullets
 		foreach (GameObject Bullet in BulletList) 
 		{
-			pc = (ProjectileController)Bullet.GetComponent("ProjectileController");
+			pc = Bullet.GetComponent<ProjectileController>();
 			//Only update initilised bullets
 			if(pc.HasBeenInitilised){
 				
@@ -95,7 +95,7 @@ public class MissileOrbController : OrbController {
 						direction.Normalize();
 
 						tempAngle = Mathf.Atan(direction.y/direction.x)*(180/Mathf.PI) - (direction.x > 0 ? 90 : -90);
-						Bullet.transform.position = (Vector3.Lerp(Bullet.transform.position, Bullet.transform.position + new Vector3(direction.x, direction.y, 0), 10 * Time.deltaTime));
+						Bullet.transform.position = Vector3.Lerp(Bullet.transform.position, Bullet.transform.position + new Vector3(direction.x, direction.y, 0), 10 * Time.deltaTime);
 						Bullet.transform.rotation = Quaternion.Slerp(Bullet.transform.rotation, Quaternion.Euler(new Vector3(0, 0, tempAngle)), 10 * Time.deltaTime);
 
 						if(direction == NormalisedVection){
@@ -115,7 +115,7 @@ public class MissileOrbController : OrbController {
 			foreach (GameObject Bullet in BulletsToRemove) 
 			{
 				BulletList.Remove(Bullet);
-				((ProjectileController)Bullet.GetComponent("ProjectileController")).DestoryProjectile();
+				Bullet.GetComponent<ProjectileController>().DestoryProjectile();
 			}
 		}
 	}
