@@ -102,9 +102,9 @@ public class GameTests {
 		Run(1);
 		Unity.Command("button 0 0");
 		Time.deltaTime = 1f / _Fps;
-		try {
+		try{
 			Run(_Fps);
-		} finally {
+		}finally{
 			Time.deltaTime = 1f / 60;
 		}
 		return new Vector3[] { Manager.Player.transform.position, Clones("Bullet").Single().transform.position, Clones("Scrap").Single().transform.position };
